@@ -107,7 +107,10 @@ public class JobTests
         Assert.Contains("scale 1.4", Screen);
 
         Do("wait 65");
-        Assert.Equal(3, All<BallBehaviour>().Length);
+        var balls = All<BallBehaviour>();
+        Assert.Equal(3, balls.Length);
+        Assert.Equal(10, balls[1].Speed, 3);
+        Assert.Equal(10, balls[2].Speed, 3);
     }
 
     [Fact]
@@ -142,6 +145,8 @@ public class JobTests
         Assert.Contains("All Points: Total 350", Screen);
         Assert.Contains("Ball: [ball] at (0, -3.5) scale 1", Screen);
         Assert.Single(All<BallBehaviour>());
+        Do("left 10");
+        Assert.Contains("Pad: [pad] at (0, -4)", Screen);
 
         var heard = Do("click Next");
         Assert.DoesNotContain("sound", heard);
@@ -176,7 +181,9 @@ public class JobTests
         Do("escape", "click Menu");
         Assert.Contains("Sound: [sound on]", Screen);
 
-        Do("click Play", "click Level 1", "escape");
+        Do("click Play", "click Level 1", "jump", "wait 10");
+        Assert.Contains("Ball: [ball] at (0, -2.5)", Screen);
+        Do("escape");
         UnityEngine.SceneManagement.SceneManager.Scenes.Remove(0);
         Assert.Contains("Wrong scene index", Do("click Menu"));
         Assert.Contains("Menu: Menu", Screen);
