@@ -116,11 +116,10 @@ public static class Game
         var music = Make("Music");
         Add<BackgroundMusic>(music);
         Add<AudioSource>(music, "clip", Asset<AudioClip>("music"));
-        var levels = Make("Levels");
-        levels.SetActive(false);
+        var levels = Window("Levels");
         Add<HideOnEscape>(levels);
         var play = Make("Play");
-        OnClick(play, Add<PlayButton>(play, "_levelsWindow", levels).ShowLevelsWindow);
+        SetClick(play, Add<PlayButton>(play, "_levelsWindow", levels).ShowLevelsWindow);
         for (int i = 0; i < 2; i++)
         {
             var index = i;
@@ -128,14 +127,14 @@ public static class Game
             Add<Image>(level);
             Add<LevelButton>(level, "_unlockedSprite", Asset<Sprite>("unlocked"), "_lockedSprite", Asset<Sprite>("locked"), "_levelIndex", i);
             var launch = Add<LaunchLevelButton>(level);
-            OnClick(level, () => launch.LaunchLevel(index));
+            SetClick(level, () => launch.LaunchLevel(index));
         }
 
         var sound = Make("Sound");
         Add<Image>(sound);
-        OnClick(sound, Add<SoundButton>(sound, "_soundOnSprite", Asset<Sprite>("sound on"), "_muteSprite", Asset<Sprite>("mute")).ChangeSoundState);
+        SetClick(sound, Add<SoundButton>(sound, "_soundOnSprite", Asset<Sprite>("sound on"), "_muteSprite", Asset<Sprite>("mute")).ChangeSoundState);
         var exit = Make("Exit");
-        OnClick(exit, Add<ExitButton>(exit).Exit);
+        SetClick(exit, Add<ExitButton>(exit).Exit);
     }
 
     private static void BuildGame()
@@ -148,15 +147,15 @@ public static class Game
         var speedUp = Bonus<SpeedUpBonus>(prefabs, "Speed Up");
         var level1 = Make("Level 1", prefabs);
         Add<LevelBehaviour>(level1);
-        Brick(level1, "Strong Brick", 0, 0, 2);
-        Brick(level1, "Speed Up Brick", 0, 1, 1, speedUp);
-        Brick(level1, "Expansion Brick", 0, 2, 1, expansion);
-        Brick(level1, "Multiply Brick", 0, 3, 1, multiply);
-        Brick(level1, "Brick", 0, 4, 1);
+        Brick(level1, "Strong Brick", 0, 2);
+        Brick(level1, "Speed Up Brick", 1, 1, speedUp);
+        Brick(level1, "Expansion Brick", 2, 1, expansion);
+        Brick(level1, "Multiply Brick", 3, 1, multiply);
+        Brick(level1, "Brick", 4, 1);
         var level2 = Make("Level 2", prefabs);
         Add<LevelBehaviour>(level2);
-        Brick(level2, "Brick", 0, 2, 1);
-        Brick(level2, "Strong Brick", 0, 3, 2);
+        Brick(level2, "Brick", 2, 1);
+        Brick(level2, "Strong Brick", 3, 2);
         Add<HorizontalMoveBehaviour>(Body("Obstacle", level2, 0, 0.5f, 1, 0.5f, "obstacle", true), "_speed", 2f);
 
         Add<PadController>(Body("Pad", null, 0, -4, 2, 0.5f, "pad", true), "_deltaX", 5f, "_gameState", _gameState);
@@ -167,9 +166,9 @@ public static class Game
         var dangerZone = Body("Danger Zone", null, 0, -5.5f, 12, 1);
         dangerZone.tag = "Danger Zone";
         dangerZone.GetComponent<BoxCollider2D>().isTrigger = true;
-        Add<HP>(Text("HP", null), "_gameState", _gameState);
-        Add<Points>(Text("Points", null), "_gameState", _gameState, "_prefix", "Score ");
-        Add<Level>(Text("Level", null), "_gameState", _gameState, "_prefix", "Level ");
+        Add<HP>(Text("HP"), "_gameState", _gameState);
+        Add<Points>(Text("Points"), "_gameState", _gameState, "_prefix", "Score ");
+        Add<Level>(Text("Level"), "_gameState", _gameState, "_prefix", "Level ");
 
         var nextLevelWindow = Window("Next Level");
         var gameOverWindow = Window("Game Over");
@@ -184,13 +183,13 @@ public static class Game
         Add<HpPointsText>(Text("HP Points", nextLevelWindow), "_gameState", _gameState, "_prefix", "Lives ");
         Add<AllPointsText>(Text("All Points", nextLevelWindow), "_gameState", _gameState, "_prefix", "Total ");
         var next = Make("Next", nextLevelWindow);
-        OnClick(next, Add<NextLevelButton>(next, "_gameController", gameController).NextLevel);
+        SetClick(next, Add<NextLevelButton>(next, "_gameController", gameController).NextLevel);
         var restart = Make("Restart", gameOverWindow);
-        OnClick(restart, Add<RestartButton>(restart, "_gameController", gameController).RestartGame);
+        SetClick(restart, Add<RestartButton>(restart, "_gameController", gameController).RestartGame);
         foreach (var window in new[] { nextLevelWindow, gameOverWindow, pauseWindow })
         {
             var menu = Make("Menu", window);
-            OnClick(menu, Add<NavigationButton>(menu, "_sceneIndex", 0).Navigate);
+            SetClick(menu, Add<NavigationButton>(menu, "_sceneIndex", 0).Navigate);
         }
     }
 
@@ -209,9 +208,9 @@ public static class Game
         return bonus;
     }
 
-    private static void Brick(GameObject level, string name, float x, float y, int strength, GameObject bonus = null)
+    private static void Brick(GameObject level, string name, float y, int strength, GameObject bonus = null)
     {
-        var brick = Body(name, level, x, y, 1, 0.5f);
+        var brick = Body(name, level, 0, y, 1, 0.5f);
         Add<SpriteRenderer>(brick);
         var fields = new object[] { "_gameState", _gameState, "_strength", strength, "_destroySound", Asset<AudioClip>("hit"),
             "_brickSprites", new List<Sprite> { Asset<Sprite>("brick"), Asset<Sprite>("strong brick") } };
@@ -242,7 +241,7 @@ public static class Game
         return body;
     }
 
-    private static GameObject Text(string name, GameObject parent)
+    private static GameObject Text(string name, GameObject parent = null)
     {
         var text = Make(name, parent);
         Add<TextMeshProUGUI>(text);
@@ -284,7 +283,7 @@ public static class Game
         return component;
     }
 
-    private static void OnClick(GameObject target, Action click)
+    private static void SetClick(GameObject target, Action click)
     {
         target.AddComponent<Button>().OnClick = click;
         if (target.GetComponent<Image>() == null)
