@@ -4,6 +4,7 @@ using UnityEngine;
 public class BrickBehaviour : MonoBehaviour
 {
     private AudioSource _audioSource;
+    private bool _isDestroyed;
 
     [SerializeField] private GameState _gameState;
     [SerializeField] private int _strength;
@@ -27,7 +28,7 @@ public class BrickBehaviour : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.transform.GetComponent<BallBehaviour>() != null)
+        if (collision.transform.GetComponent<BallBehaviour>() != null && !_isDestroyed)
         {
             if (_strength == 1)
             {
@@ -45,6 +46,7 @@ public class BrickBehaviour : MonoBehaviour
     {
         // The brick counter drives level completion in GameController and the destroy sound in
         // DestroySoundPlayer.
+        _isDestroyed = true;
         _gameState.DestroyedBricks++;
         _gameState.Points += GameState.DELTA_POINTS;
         Destroy(gameObject);

@@ -90,6 +90,12 @@ public class JobTests
         Assert.Contains("sound: destroy", heard);
         Assert.DoesNotContain("Strong Brick", Screen);
         Assert.Contains("Points: Score 10", Screen);
+
+        var ball = All<BallBehaviour>()[0].gameObject;
+        Object.Instantiate(ball, ball.transform.position, Quaternion.identity);
+        Do("wait 75");
+        Assert.DoesNotContain("Speed Up Brick", Screen);
+        Assert.Contains("Points: Score 20", Screen);
     }
 
     [Fact]
