@@ -28,8 +28,9 @@ public class DestroySoundPlayer : MonoBehaviour
         if (_destroyedBricks != _gameState.DestroyedBricks && _gameState.DestroyedBricks != 0)
         {
             PlayDestroyBrickSound();
-            _destroyedBricks = _gameState.DestroyedBricks;
         }
+
+        _destroyedBricks = _gameState.DestroyedBricks;
     }
 
     private void PlayDestroyBrickSound()
