@@ -40,11 +40,10 @@ public class MultiplyBonus : BonusBehaviour
     private void SetBallSpeed(BallBehaviour newBall, Vector2 velocity)
     {
         var rigidbody = newBall.GetComponent<Rigidbody2D>();
-        var ballController = newBall.GetComponent<BallBehaviour>();
         // Marked active so the new ball is not snapped back onto the pad.
-        ballController.Activate();
+        newBall.Activate();
         // Speed is the vector length, keeping the diagonal at the parent's speed.
-        ballController.Speed = velocity.magnitude;
+        newBall.Speed = velocity.magnitude;
         rigidbody.velocity = velocity;
     }
 }
